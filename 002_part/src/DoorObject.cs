@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DoorObject : MonoBehaviour
+{
+    public bool isLocked = true;
+}

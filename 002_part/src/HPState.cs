@@ -1,0 +1,9 @@
+/// <summary>
+/// Health bands of the player, from PlayerController.GetPlayerState.
+/// </summary>
+public enum HPState
+{
+    Good,
+    Normal,
+    Bad
+}

@@ -1,0 +1,7 @@
+public class TextWindow : BaseWindow
+{
+    public void OpenWindow(DialogItem item)
+    {
+        Show(item.textKey);
+    }
+}
