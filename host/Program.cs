@@ -37,11 +37,11 @@ public static class Host
 
     static void Frames(string[] t)
     {
-        int n = 1, skip = t.Length > 0 && int.TryParse(t[0], out n) ? 1 : 0;
-        if (skip == 0) n = 1;
+        bool counted = int.TryParse(t.FirstOrDefault(), out int n);
+        if (!counted) n = 1;
         var axes = new Dictionary<string, float>();
         var held = new List<string>();
-        foreach (var token in t.Skip(skip))
+        foreach (var token in t.Skip(counted ? 1 : 0))
         {
             var p = token.Split('=');
             if (p.Length == 2) axes[p[0].Replace('_', ' ')] = float.Parse(p[1], CultureInfo.InvariantCulture);

@@ -48,9 +48,11 @@ namespace UnityEngine
             }
         }
 
-        public static void StartPending()
+        public static void StartPending() => Start(Behaviours);
+
+        static void Start(List<MonoBehaviour> list)
         {
-            foreach (var b in Behaviours)
+            foreach (var b in list)
                 if (!b.started && b.isActiveAndEnabled) { b.started = true; b.Send("Start"); }
         }
 
@@ -60,22 +62,20 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             // Only what is active at the start of the frame gets its Start and updates in it.
             var list = Behaviours.Where(b => b.isActiveAndEnabled).ToList();
-            foreach (var b in list)
-                if (!b.started && b.isActiveAndEnabled) { b.started = true; b.Send("Start"); }
-            foreach (var message in new[] { "FixedUpdate", "Update", null, "LateUpdate" })
+            void SendAll(string message)
             {
-                if (message == null)
-                {
-                    foreach (var call in Invokes.Where(i => i.due <= Time.time).ToList())
-                    {
-                        Invokes.Remove(call);
-                        call.target.Send(call.method);
-                    }
-                    continue;
-                }
                 foreach (var b in list)
                     if (b.started && b.isActiveAndEnabled) b.Send(message);
             }
+            Start(list);
+            SendAll("FixedUpdate");
+            SendAll("Update");
+            foreach (var call in Invokes.Where(i => i.due <= Time.time).ToList())
+            {
+                Invokes.Remove(call);
+                call.target.Send(call.method);
+            }
+            SendAll("LateUpdate");
             Input.Next();
             EndFrame();
         }
