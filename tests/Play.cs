@@ -18,13 +18,10 @@ public abstract class Play
 
     protected static string Run(string scene, params string[] lines)
     {
-        var output = new StringWriter();
-        Engine.Out = output;
+        var loading = new StringWriter();
+        Engine.Out = loading;
         Host.Load(scene);
-        foreach (var line in lines) Host.Execute(line);
-        Assert.DoesNotContain("exception", output.ToString());
-        Assert.DoesNotContain("error", output.ToString());
-        return output.ToString();
+        return Checked(loading) + Then(lines);
     }
 
     /// <summary>More commands in the scene that is loaded.</summary>
@@ -33,7 +30,13 @@ public abstract class Play
         var output = new StringWriter();
         Engine.Out = output;
         foreach (var line in lines) Host.Execute(line);
+        return Checked(output);
+    }
+
+    static string Checked(StringWriter output)
+    {
         Assert.DoesNotContain("exception", output.ToString());
+        Assert.DoesNotContain("error", output.ToString());
         return output.ToString();
     }
 
