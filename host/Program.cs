@@ -80,6 +80,7 @@ public static class Host
         value = null;
         if (a == "null") return !type.IsValueType;
         if (type == typeof(Action<bool>) && a == "answer") { value = (Action<bool>)(v => Engine.Log("answer " + v)); return true; }
+        if (type == typeof(Action) && a == "answer") { value = (Action)(() => Engine.Log("answer")); return true; }
         if (type == typeof(string)) { value = a.Replace('_', ' '); return true; }
         if (type.IsPrimitive)
         {

@@ -12,8 +12,10 @@ public class InventoryTests : Play
         Assert.Contains("anim HPState state=1", log);
         Assert.True(On("Cell0Count") && !On("Cell1Count") && !On("Cell2Icon"));
         Assert.Contains("active PromptMenu on", Then("Action", ""));
-        Then("Vertical=-1", "", "Vertical=1", "", "Action", "");
+        // With the menu open the grid keeps its cell, so Check uses the kit and not the key beside it.
+        Then("Vertical=-1", "", "Vertical=1", "", "Horizontal=1", "", "Action", "");
         Assert.Equal(70, PlayerController.Instance.hp);
+        Assert.True(Get<DoorObject>("KeyDoor").isLocked);
         Assert.Equal(-1, PlayerPrefs.GetInt("MedCount"));
         Assert.False(On("PromptMenu"));
         Assert.Contains("text Cell0Count: 1", Then("OpenInventory", "", "OpenInventory", ""));

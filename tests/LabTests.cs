@@ -61,6 +61,9 @@ public class LabTests : Play
         Assert.Contains("text HintText: plain hint", log);
         Assert.True(On("HintPanel"));
         Assert.False(WindowsManager.Instance.WindowisOpen || WindowsManager.Instance.IsAnyWindowOpen);
+        Then("call WindowsManager OpenTextWindow hint answer");
+        Assert.Contains("answer", Then("call HintPanelController Close"));
+        Assert.False(On("HintPanel"));
         foreach (var window in new[] { "DeadWindow", "PauseWindow" })
         {
             Engine.Find(window).SetActive(true);

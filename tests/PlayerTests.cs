@@ -57,10 +57,13 @@ public class PlayerTests : Play
     [Fact]
     public void ALaterRunRestoresSavedPositionAndHp()
     {
-        Run("LAB", "", "15 Vertical=1", "call Player GetDamage 30 0", "");
-        Run("LAB", "");
+        Run("LAB", "", "15 Vertical=1", "call Player GetDamage 60 0", "");
+        var log = Run("LAB", "");
         Assert.Equal(1.1f, Pos("Player").z, 3);
-        Assert.Equal(70, PlayerController.Instance.hp);
+        Assert.Equal(40, PlayerController.Instance.hp);
+        Assert.Contains("anim Player controller MiddleHealthController", log);
+        Assert.Equal(0.7f, PlayerController.Instance.speedForward);
+        Assert.Equal("StepsNormal", Get<AudioSource>("Steps").clip.name);
     }
 
     [Fact]
@@ -74,11 +77,10 @@ public class PlayerTests : Play
         Assert.Contains("anim Player trigger Damage", log);
         Assert.Equal("StepsNormal", Get<AudioSource>("Steps").clip.name);
         Assert.False(On("DeadWindow"));
-        Then("call Player GetDamage 40 0");
-        Assert.False(On("DeadWindow"));
-        log = Then("call Player GetDamage 1 0");
+        log = Then("call Player GetDamage 40 0");
         Assert.Contains("text DeadText: You are dead", log);
         Assert.Contains("text DeadBtnText: Exit", log);
+        Then("call Player GetDamage 1 0");
         Assert.Equal(0, player.hp);
         Assert.Contains("scene Menu", Then("Exit"));
     }

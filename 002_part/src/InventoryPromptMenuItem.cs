@@ -18,11 +18,11 @@ public class InventoryPromptMenuItem : MonoBehaviour
     {
         // The selected entry gets a fully transparent background, and unselected ones are half
         // transparent.
-        bgImage.color = new Color(255,255,225,0f);
+        bgImage.color = new Color(1f, 1f, 225f / 255f, 0f);
     }
     public void SetUnselected()
     {
-        bgImage.color = new Color(255, 255, 225, .5f);
+        bgImage.color = new Color(1f, 1f, 225f / 255f, .5f);
     }
 
     public void Execute()

@@ -69,6 +69,11 @@ public class InventoryWindow : MonoBehaviour
         {
             CloseWindow();
         }
+        // While the prompt menu is open, it owns the stick and Action, and the grid keeps its cell.
+        if (promptMenu.isActiveAndEnabled)
+        {
+            return;
+        }
 		if (Input.GetAxis("Horizontal") == 0 && Input.GetAxis("Vertical") == 0)
 		{
 				canMove = true;

@@ -90,7 +90,7 @@ public class InventoryWindowItem : MonoBehaviour {
             {
 
 
-                    if (GameSceneLinkContainer.Instance.keyDoor != null)
+                    if (GameSceneLinkContainer.Instance.keyDoor != null && !Inventory.Instance.blockMultipleUsage)
                    {
                         GameSceneLinkContainer.Instance.keyDoor.GetComponent<DoorObject>().isLocked = false;
                                     WindowsManager.Instance.OpenTextWindow(LanguageManager.Instance.GetTextValue("KeyUsed"));
@@ -99,9 +99,6 @@ public class InventoryWindowItem : MonoBehaviour {
                         string strDoor= GameSceneLinkContainer.Instance.keyDoor.GetComponent<OpenDoorOnStart>().doorPlayerPrKey;
                        PlayerPrefs.SetInt(strDoor, 1);
                         PlayerPrefs.SetInt(currentItem.itemName, 2);
-                                    // Unlike other items, the door is unlocked and saved before
-                                    // this guard is checked, so it happens even when usage is
-                                    // blocked.
                                     if (!Inventory.Instance.blockMultipleUsage)
                                     {
                                         Inventory.Instance.blockMultipleUsage = true;

@@ -125,6 +125,12 @@ public class PlayerController : MonoBehaviour
         if (PlayerPrefs.GetInt("HP") == 0)
             PlayerPrefs.SetInt("HP", 100);
         hp = PlayerPrefs.GetInt("HP");
+        // A saved low HP brings back its animator, speeds and steps; above 50 the Inspector values stay.
+        if (hp <= 50)
+        {
+            CheckHPState();
+            stepsController.CheckHPState();
+        }
 
         // While one of these animator states plays, movement and aiming are blocked in Update.
         animationsForCheck = new List<int>();
@@ -311,7 +317,7 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Damage applies only while HP is above zero; at zero or below the death window opens instead.
+    /// Damage applies only while HP is above zero; once HP is at zero or below the death window opens.
     /// </summary>
     public void GetDamage(int dmg, float timeOffset)
     {
@@ -321,7 +327,7 @@ public class PlayerController : MonoBehaviour
             CheckHPState();
             stepsController.CheckHPState();
         }
-        else
+        if (hp <= 0)
         {
             WindowsManager.Instance.OpenDeadWindow();
         }

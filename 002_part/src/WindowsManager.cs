@@ -87,7 +87,7 @@ public class WindowsManager : MonoBehaviour
     }
     public void OpenTextWindow(string text, Action closed)
     {
-        HintPanelController.Instance.ShowHint(text);
+        HintPanelController.Instance.ShowHint(text, closed);
     }
 
     public void CloseWindow(BaseWindow window)
