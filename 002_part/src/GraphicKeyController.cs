@@ -46,20 +46,19 @@ public class GraphicKeyController : MonoBehaviour {
 
     public void CheckPicture()
     {
-        // isCorrect becomes true when any tile is off its target code. The puzzle counts as solved
-        // only when none are.
-        bool isCorrect = false;
+        // The puzzle counts as solved only when no tile is off its target code.
+        bool isWrong = false;
         foreach (GameObject part in wiresParts)
         {
             int correct = part.GetComponent<RotateWirePart>().correctRotateCode;
             int current = part.GetComponent<RotateWirePart>().currentRotateCode;
             if (correct != current)
             {
-                isCorrect = true;
+                isWrong = true;
             }
         }
 
-        if (!isCorrect)
+        if (!isWrong)
         {
             Debug.Log("Correct");
             ledImage.overrideSprite = greenLed;

@@ -76,16 +76,16 @@ public class InventoryPickupItemWindow : MonoBehaviour
 	}
 		    void Move()
 		    {
-		        int directionY = 0;
+		        int directionX = 0;
 		
 		        if (Input.GetAxis("Horizontal") < 0)
-		            directionY = -1;
+		            directionX = -1;
 		        else if (Input.GetAxis("Horizontal") > 0)
-		            directionY = 1;
+		            directionX = 1;
 		
 		
 		
-		          selectedIndex += directionY;
+		          selectedIndex += directionX;
 		
 		        // Selection wraps at both ends of items.
 		        if (selectedIndex >= items.Count)
