@@ -136,8 +136,8 @@ public class InventoryWindow : MonoBehaviour
         {
             selectedItem.SetTexture(normalBg);
         }
-        // Row-major index, where the +1 and -1 cancel. For example, x=2, y=1 gives items[6].
-        selectedItem = items[(trueSelectedIndexX + 1 + trueSelectedIndexY * 4) - 1];
+        // Row-major index. For example, x=2, y=1 gives items[6].
+        selectedItem = items[trueSelectedIndexX + trueSelectedIndexY * 4];
         selectedItem.SetTexture(selectedBg);
         selectedIndex = new Vector2(trueSelectedIndexX, trueSelectedIndexY);
     }

@@ -194,8 +194,6 @@ public class PlayerController : MonoBehaviour
 
         Input.multiTouchEnabled = true;
 
-        AnimatorStateInfo currentBaseState = anim.GetCurrentAnimatorStateInfo(0);
-
         // With the inventory open the player is held in the idle state and cannot aim.
         if (WindowsManager.Instance.IsInventoryOpen)
         {

@@ -23,7 +23,6 @@ public class RotateWirePart : MonoBehaviour {
 
     public void RotatePart()
     {
-        Vector3 rotation = transform.localRotation.eulerAngles;
         CommonSoundController.Instance.PlaySound(CommonSoundController.Instance.pressButtonSound);
         // Each press steps the code down and wraps from 1 to 4: 3, 2, 1, 4.
         if (currentRotateCode <= 1)
